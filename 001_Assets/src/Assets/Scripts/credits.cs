@@ -1,0 +1,28 @@
+using System;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class credits : MonoBehaviour
+{
+	public virtual void ShowCredits(bool state)
+	{
+		if (state)
+		{
+				float posX = 0.5f;
+				Vector3 vector = this.transform.position;
+				vector.x = posX;
+				this.transform.position = vector;
+				GetComponent<Animation>().Play("menu_open");
+				if (Application.loadedLevelName == "Tropik_20")
+				{
+					GetComponent<AudioSource>().Play();
+				}
+		}
+		else
+		{
+				GetComponent<Animation>().Play("menu_close");
+		}
+	}
+	
+}

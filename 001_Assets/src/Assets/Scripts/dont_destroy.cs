@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class dont_destroy : MonoBehaviour
+{
+    public virtual void Start() => UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this);
+}

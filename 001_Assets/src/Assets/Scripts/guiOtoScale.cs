@@ -1,0 +1,17 @@
+using System;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class guiOtoScale : MonoBehaviour
+{
+	public virtual void Start()
+	{
+			float ratio = UnityBuiltins.parseFloat(Screen.width) / UnityBuiltins.parseFloat(Screen.height);
+			float scaleY = this.transform.localScale.y * ratio;
+			Vector3 vector = this.transform.localScale;
+			vector.y = scaleY;
+			this.transform.localScale = vector;
+	}
+	
+}
