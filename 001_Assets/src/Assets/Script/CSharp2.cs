@@ -27,6 +27,11 @@ public class tavuk : MonoBehaviour {
 	private float aglaTimer2;
 	private float donmaTimer;
 	
+	public virtual void Start () {
+		mainScript = GameObject.Find("MainScript");
+		tavanPosy = GameObject.Find("Tavan").collider.bounds.min.y;
+	}
+	
 	public virtual void Update () {
 
 		if (transform.position.y > tavanPosy && !carpti)
