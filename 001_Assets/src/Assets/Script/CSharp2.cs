@@ -249,6 +249,12 @@ public class tavuk : MonoBehaviour {
 	
 	public virtual IEnumerator Super () {
 
+		superTavuk = true;
+		mainScript.GetComponent<endGameMenu>().superTavuk = true;
+		transform.Find("Pelerin").gameObject.active = true;
+		PlayerPrefs.SetInt("Iksir", PlayerPrefs.GetInt("Iksir", 0) - 1);
+		((GUIText)GameObject.Find("IksirAdet").GetComponent(typeof(GUIText))).text = "" + PlayerPrefs.GetInt("Iksir", 0);
+
 		var copy = (GameObject)Instantiate(transform.Find("superCot").gameObject);
 		copy.transform.parent = transform;
 		copy.active = true;
