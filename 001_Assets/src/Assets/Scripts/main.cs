@@ -55,7 +55,7 @@ public class main : MonoBehaviour {
 		country = tmp[0];
 		level = tmp[1];
 		
-		if(country == "Kis" && PlayerPrefs.GetInt("saman", 0) > 0)
+		if(country == "Kis" && PlayerPrefs.GetInt("Saman", 0) > 0)
 			GameObject.Find("Saman").renderer.material = (GameObject.Find("Saman").GetComponent("saman") as saman).material;
 
 		
