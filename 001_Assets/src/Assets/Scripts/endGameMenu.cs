@@ -217,7 +217,7 @@ public class endGameMenu : MonoBehaviour
 						}
 						if (country == "Tropik")
 						{
-							btnNext.gameObject.SetActive(false);
+							GameObject.Find("end_btn_next").SetActive(false);
 							((credits)GameObject.Find("Credits").GetComponent(typeof(credits))).ShowCredits(true);
 							yield return new WaitForSeconds(5f);
 							((credits)GameObject.Find("Credits").GetComponent(typeof(credits))).ShowCredits(false);
