@@ -78,7 +78,7 @@ public partial class Player
 		var title = O("TitleScript", 0, 0, typeof(countryCreate), With<pageSlide>(p => p.start = false), typeof(AudioSource));
 		var pages = Seasons.Select(s => O(s, 20, 0.5f, typeof(GUITexture), typeof(guiCountryButton), Size(0.4f, 0.4f),
 			Text("score", 0, -0.15f), Text("civciv", 0, -0.25f), s == "Tropik" ? Text("price", 0, 0.15f) : null, s != "Tropik" ? O("country_lock", 0, 0)
-			: O("country_lock", 0, 0, typeof(GUITexture), typeof(tropikButton), Size(0.2f, 0.15f)))).ToArray();
+			: O("country_lock", 0, 0.27f, typeof(GUITexture), typeof(tropikButton), Size(0.12f, 0.06f)))).ToArray();
 		title.GetComponent<countryCreate>().pages = pages;
 		Button("BackButton", 0.1f, 0.05f, typeof(guiCountryButton));
 		O("StoreKitManager", 0, 0, typeof(tropikMain), typeof(StoreKitEventListener));

@@ -135,14 +135,16 @@ public class LevelTests
 		Assert.Equal("SelectLevel", Scene);
 	}
 
-	[Fact]
-	public void AfterKis20NextAsksForTropikUntilItIsBought()
+	[Theory]
+	[InlineData(0, "SelectCountry")]
+	[InlineData(1, "Tropik_1")]
+	public void AfterKis20NextAsksForTropikUntilItIsBought(int bought, string next)
 	{
-		var game = Level("Kis", 20);
+		var game = Level("Kis", 20, ("Tropik", bought));
 		game.Run(Win);
 		game.Run("frames 200", "tap end_btn_next", "frames 2");
-		Assert.Equal("SelectCountry", Scene);
-		Assert.Equal(0.5f, At("Tropik").x, 2);
+		Assert.Equal(next, Scene);
+		Assert.Equal("Tropik", PlayerPrefs.GetString("ActiveCountry", ""));
 	}
 
 	[Fact]
