@@ -38,7 +38,7 @@ public partial class Player
 	static GameObject Button(string name, float x, float y, object script, params object[] parts) =>
 		O(name, x, y, parts.Concat(new[] { typeof(GUITexture), script, Size(0.12f, 0.06f) }).ToArray());
 
-	static GameObject Text(string name, float x, float y, string text = "") => O(name, x, y, With<GUIText>(g => g.text = text));
+	static GameObject Text(string name, float x, float y) => O(name, x, y, typeof(GUIText));
 	static GameObject Icon(string name, float x, float y) => O(name, x, y, typeof(GUITexture), Size(0.05f, 0.05f));
 	static GameObject Sound(string name) => O(name, 0, 0, typeof(AudioSource));
 
@@ -54,11 +54,12 @@ public partial class Player
 		return true;
 	}
 
-	static GameObject MainCamera(params object[] parts) => O("Main Camera", 0, 0, new object[] { typeof(UnityEngine.Camera) }.Concat(parts).ToArray());
+	static void MainCamera(params object[] parts) =>
+		O("Main Camera", 0, 0, new object[] { typeof(UnityEngine.Camera) }.Concat(parts).ToArray()).transform.position = new Vector3(0, 0, -10);
 
 	static void MainMenu()
 	{
-		MainCamera(typeof(camera)).transform.position = new Vector3(0, 0, -10);
+		MainCamera(typeof(camera));
 		var title = O("TitleScript", 0, 0, typeof(mainMenu), typeof(menuButton), typeof(AudioSource));
 		O("FlurryMain", 0, 0, typeof(flurryMain), typeof(dont_destroy));
 		O("PlayButton", 0, 6, typeof(BoxCollider), Size(2, 1));
@@ -74,7 +75,7 @@ public partial class Player
 
 	static void SelectCountry()
 	{
-		MainCamera().transform.position = new Vector3(0, 0, -10);
+		MainCamera();
 		var title = O("TitleScript", 0, 0, typeof(countryCreate), With<pageSlide>(p => p.start = false), typeof(AudioSource));
 		var pages = Seasons.Select(s => O(s, 20, 0.5f, typeof(GUITexture), typeof(guiCountryButton), Size(0.4f, 0.4f),
 			Text("score", 0, -0.15f), Text("civciv", 0, -0.25f), s == "Tropik" ? Text("price", 0, 0.15f) : null, s != "Tropik" ? O("country_lock", 0, 0)
@@ -88,7 +89,7 @@ public partial class Player
 
 	static void SelectLevel()
 	{
-		MainCamera().transform.position = new Vector3(0, 0, -10);
+		MainCamera();
 		var title = O("TitleScript", 0, 0, typeof(mainMenu), With<levelCreate>(l => { l.pageColumn = 5; l.pageRow = 4; l.pageCount = 1; }),
 			With<pageSlide>(p => p.start = false), typeof(AudioSource));
 		O("Page", 20, 0.5f);
@@ -108,7 +109,7 @@ public partial class Player
 
 	static void Store()
 	{
-		MainCamera().transform.position = new Vector3(0, 0, -10);
+		MainCamera();
 		O("StoreKitManager", 0, 0, typeof(storeMain));
 		var i = 0;
 		foreach (var name in new[] { "IbTavuk", "SbTavuk", "KsTavuk", "TpTavuk" })
@@ -128,7 +129,7 @@ public partial class Player
 
 	static void Level(string season)
 	{
-		MainCamera(typeof(AudioSource)).transform.position = new Vector3(0, 0, -10);
+		MainCamera(typeof(AudioSource));
 		var pause = O("PauseMenu", 20, 0.5f, Text("pause_level", 0, 0.3f),
 			Button("pause_btn_resume", 0, 0.15f, typeof(guiGameButton)), Button("pause_btn_replay", 0, 0.05f, typeof(guiGameButton)),
 			Button("pause_btn_menu", 0, -0.05f, typeof(guiGameButton)), Button("pause_btn_help", 0, -0.15f, typeof(guiGameButton)),
