@@ -210,14 +210,9 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m == null) return false;
-			var ps = m.GetParameters();
-			var result = m.Invoke(this, ps.Length == 0 ? null : new[] { args.Length > 0 ? Convert(args[0], ps[0].ParameterType) : null });
-			if (result is IEnumerator routine && this is MonoBehaviour mb) mb.StartCoroutine(routine);
+			m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { args.Length > 0 ? args[0] : null });
 			return true;
 		}
-
-		static object Convert(object value, Type type) =>
-			value is string s && type != typeof(string) && type != typeof(object) ? System.Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture) : value;
 	}
 
 	public class Behaviour : Component
