@@ -22,6 +22,7 @@ public virtual void Start()
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			( (credits) GameObject.Find("Credits").GetComponent(typeof(credits))).ShowCredits(false);
+			((mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock = false;
 		}
 		if (this.gui.enabled)
 		{
