@@ -39,7 +39,7 @@ public partial class Player
 		O(name, x, y, parts.Concat(new[] { typeof(GUITexture), script, Size(0.12f, 0.06f) }).ToArray());
 
 	static GameObject Text(string name, float x, float y) => O(name, x, y, typeof(GUIText));
-	static GameObject Icon(string name, float x, float y) => O(name, x, y, typeof(GUITexture), Size(0.05f, 0.05f));
+	static GameObject Icon(string name, float x, float y) => O(name, x, y, typeof(GUITexture), typeof(guiOtoScale), Size(0.05f, 0.05f));
 	static GameObject Sound(string name) => O(name, 0, 0, typeof(AudioSource));
 
 	bool Build(string scene)
