@@ -36,6 +36,7 @@ public partial class Player
 		Application.pendingLevel = null;
 		UnityEngine.Random.source = new System.Random(1);
 		RRInappBillingPluginKit.AnswerPaidForTest(false);
+		RRInappBillingPluginKit.pending = null;
 		Resources.loader = LoadPrefab;
 		Load("MainMenu");
 	}
@@ -56,9 +57,8 @@ public partial class Player
 			case "tap":
 				var target = Need(a[0]);
 				if (target == null) return;
-				var gui = target.GetComponent<GUITexture>();
-				var point = gui != null ? new Vector3(target.transform.position.x * Screen.width, target.transform.position.y * Screen.height, 0)
-					: Camera.main.WorldToScreenPoint(target.transform.position);
+				var point = ScreenPoint(target);
+				if (!OnScreen(point)) { Console.WriteLine("error: " + a[0] + " is not on the screen"); return; }
 				Press(point, true); Frame();
 				Release(); Frame();
 				break;
@@ -89,7 +89,9 @@ public partial class Player
 				break;
 			case "event":
 				var holder = Need(a[0]);
-				if (holder != null && !Call(holder, a[1], a.Length > 2 ? a[2] : null)) Console.WriteLine("error: " + a[0] + " has no " + a[1]);
+				var clip = holder?.components.FirstOrDefault(c => Events.Contains((c.GetType(), a[1])));
+				if (clip != null) Send(clip, a[1], a.Length > 2 ? a[2] : null);
+				else if (holder != null) Console.WriteLine("error: " + a[0] + " has no animation event " + a[1]);
 				break;
 			case "show": Show(); break;
 			case "prefs":
@@ -102,15 +104,23 @@ public partial class Player
 
 	static float Fraction(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-	// An active object by name, or by a path from one (Tropik/country_lock) where several share a name.
+	// An active object by name, NAME:N for the N-th of several in the scene's order, or a path from one (Tropik/country_lock).
 	static GameObject Need(string name)
 	{
 		var path = name.Split('/');
-		var go = GameObject.Find(path[0]);
+		var nth = path[0].Split(':');
+		var go = Live().Where(g => g.name == nth[0]).ElementAtOrDefault(nth.Length > 1 ? int.Parse(nth[1]) - 1 : 0);
 		foreach (var child in path.Skip(1)) go = go?.transform.Find(child)?.gameObject;
 		if (go == null || !go.activeInHierarchy) { Console.WriteLine("error: no active object " + name); return null; }
 		return go;
 	}
+
+	// GUI objects stand in screen fractions; the others are seen through the camera.
+	static Vector3 ScreenPoint(GameObject go) =>
+		go.GetComponent<GUITexture>() != null || go.GetComponent<GUIText>() != null ? new Vector3(go.transform.position.x * Screen.width, go.transform.position.y * Screen.height, 0)
+			: Camera.main.WorldToScreenPoint(go.transform.position);
+
+	static bool OnScreen(Vector3 p) => p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 
 	static void Press(Vector3 point, bool down)
 	{
@@ -141,6 +151,7 @@ public partial class Player
 	{
 		Time.deltaTime = Step * Time.timeScale;
 		Time.time += Time.deltaTime;
+		RRInappBillingPluginKit.Answer();
 		for (var fresh = Fresh(); fresh.Count > 0; fresh = Fresh())
 			foreach (var c in fresh) { c.started = true; Send(c, "Start"); }
 		if (Time.timeScale > 0)
@@ -203,17 +214,16 @@ public partial class Player
 		foreach (var go in GameObject.live.Where(g => !before.Contains(g)).ToList()) go.Enable();
 	}
 
-	// The scene's name, then each active object on the screen that shows a text or a texture: its name, screen point and text.
+	// The scene's name, then each active object on the screen that shows a text, a texture or a drawing: its name, screen point and text.
 	void Show()
 	{
 		Console.WriteLine("scene: " + Application.loadedLevelName);
 		foreach (var go in Live())
 		{
 			string text = go.GetComponent<GUIText>()?.text ?? go.GetComponent<TextMesh>()?.text;
-			if (text == null && go.GetComponent<GUITexture>() == null) continue;
-			var p = go.GetComponent<TextMesh>() != null ? Camera.main.WorldToScreenPoint(go.transform.position)
-				: new Vector3(go.transform.position.x * Screen.width, go.transform.position.y * Screen.height, 0);
-			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) continue;
+			if (text == null && go.GetComponent<GUITexture>() == null && go.GetComponent<Renderer>() == null) continue;
+			var p = ScreenPoint(go);
+			if (!OnScreen(p)) continue;
 			Console.WriteLine(go.name + " (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")" + (text == null ? "" : " \"" + text.Replace("\n", "\\n") + "\""));
 		}
 	}

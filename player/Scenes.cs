@@ -1,6 +1,6 @@
 // The scenes and prefabs of the game, as the Unity editor holds them: each object with the components the scripts
 // look up, its position and scale, and the field values a scene would hold. Art and sound are blank.
-// GUI objects stand in screen fractions; menus wait off-screen at x = 20.
+// GUI objects stand in screen fractions; menus wait off-screen at x = 20. What a player sees drawn has a Renderer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,11 +12,19 @@ public partial class Player
 	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 	static readonly string[] Seasons = { "Ilkbahar", "Sonbahar", "Kis", "Tropik" };
 
+	// The animation events that the game's clips hold, by the component that gets them: all that `event` may fire.
+	static readonly (Type type, string method)[] Events = { (typeof(testere), "Bitti"), (typeof(tilki), "Cal"), (typeof(tilki), "Kac"),
+		(typeof(maymun), "Birak"), (typeof(maymun), "Gul"), (typeof(omlet), "Dur"), (typeof(omlet), "Sil"),
+		(typeof(guiTutorialButton), "Supriz"), (typeof(termometre), "Kontrol") };
+
 	// A part of an object: a component with the values it holds in the scene.
 	class Part { public Type type; public Action<Component> set; }
 	static Part With<T>(Action<T> set) where T : Component => new Part { type = typeof(T), set = c => set((T)c) };
 	static Vector3 Size(float x, float y) => new Vector3(x, y, 1);
 	const string Off = "off";
+
+	// A menu's Animation: its clip menu_close takes the menu back off the screen, where the scenes keep it.
+	static Part Menu => With<Animation>(a => a.GetClip("menu_close").sample = t => t.position = new Vector3(20, t.position.y, 0));
 
 	// An object at (x, y): parts are component types, Parts, a scale, children (placed at their own x, y inside it) or Off.
 	static GameObject O(string name, float x, float y, params object[] parts)
@@ -62,24 +70,24 @@ public partial class Player
 		MainCamera(typeof(camera));
 		var title = O("TitleScript", 0, 0, typeof(mainMenu), typeof(menuButton), typeof(AudioSource));
 		O("FlurryMain", 0, 0, typeof(flurryMain), typeof(dont_destroy));
-		O("PlayButton", 0, 6, typeof(BoxCollider), Size(2, 1));
-		O("CoopButton", 0, 4.5f, typeof(BoxCollider), Size(2, 1));
-		O("CreditsButton", 0, 3, typeof(BoxCollider), Size(2, 1));
-		O("SoundButton", 2.2f, 8.5f, typeof(BoxCollider), O("active", 0, 0));
-		O("Credits", 20, 0.5f, typeof(credits), typeof(Animation), typeof(AudioSource),
+		O("PlayButton", 0, 6, typeof(BoxCollider), typeof(Renderer), Size(2, 1));
+		O("CoopButton", 0, 4.5f, typeof(BoxCollider), typeof(Renderer), Size(2, 1));
+		O("CreditsButton", 0, 3, typeof(BoxCollider), typeof(Renderer), Size(2, 1));
+		O("SoundButton", 2.2f, 8.5f, typeof(BoxCollider), typeof(Renderer), O("active", 0, 0, typeof(Renderer)));
+		O("Credits", 20, 0.5f, typeof(credits), Menu, typeof(AudioSource),
 			Button("credits_ok", 0, -0.35f, With<guiMainButton>(b => b.mainScript = title)));
 	}
 
 	static GameObject SalesMenu(Type button) =>
-		O("SalesMenu", 20, 0.5f, typeof(Animation), O("menu", 0, 0, Text("sales_title", 0, 0.15f), Button("sales_btn_ok", 0.35f, -0.2f, button)));
+		O("SalesMenu", 20, 0.5f, Menu, O("menu", 0, 0, Text("sales_title", 0, 0.15f), Button("sales_btn_ok", 0.35f, -0.2f, button)));
 
 	static void SelectCountry()
 	{
 		MainCamera();
 		var title = O("TitleScript", 0, 0, typeof(countryCreate), With<pageSlide>(p => p.start = false), typeof(AudioSource));
 		var pages = Seasons.Select(s => O(s, 20, 0.5f, typeof(GUITexture), typeof(guiCountryButton), Size(0.4f, 0.4f),
-			Text("score", 0, -0.15f), Text("civciv", 0, -0.25f), s == "Tropik" ? Text("price", 0, 0.15f) : null, s != "Tropik" ? O("country_lock", 0, 0)
-			: O("country_lock", 0, 0.27f, typeof(GUITexture), typeof(tropikButton), Size(0.12f, 0.06f)))).ToArray();
+			Text("score", 0, -0.15f), Text("civciv", 0, -0.25f), s == "Tropik" ? Text("price", 0, 0.15f) : null,
+			O("country_lock", 0, 0.27f, typeof(GUITexture), s == "Tropik" ? typeof(tropikButton) : null, Size(0.12f, 0.06f)))).ToArray();
 		title.GetComponent<countryCreate>().pages = pages;
 		Button("BackButton", 0.1f, 0.05f, typeof(guiCountryButton));
 		O("StoreKitManager", 0, 0, typeof(tropikMain), typeof(StoreKitEventListener));
@@ -97,11 +105,11 @@ public partial class Player
 			Text("no", 0, 0), Icon("lock", 0, 0.02f), Icon("iksir", 0.04f, 0.03f), Icon("civciv1", -0.03f, -0.03f), Icon("civciv2", 0, -0.03f),
 			Icon("civciv3", 0.03f, -0.03f), Icon("close", -0.04f, 0.03f));
 		Button("BackButton", 0.1f, 0.05f, With<guiLevelButton>(b => b.mainScript = title));
-		var bg = Seasons.Select(s => O(s, 0, 0, O("Particle", 0, 0))).ToArray();
+		var bg = Seasons.Select(s => O(s, 0, 0, typeof(Renderer), O("Particle", 0, 0))).ToArray();
 		O("Background", 0, 0, With<levelBg>(l => l.bg = bg), bg[0], bg[1], bg[2], bg[3]);
 	}
 
-	static GameObject List(string item, float x, int buttons) => O(item, 20, 0.5f, typeof(Animation), O("menu", 0, 0,
+	static GameObject List(string item, float x, int buttons) => O(item, 20, 0.5f, Menu, O("menu", 0, 0,
 		Enumerable.Range(1, buttons).SelectMany(i => new object[] {
 			Button(buttons == 1 ? "saman_btn" : $"{item}_btn_{i}", x, 0.1f - 0.08f * i, typeof(storeButton)),
 			Text(buttons == 1 ? "saman_fiyat" : $"{item}_fiyat_{i}", x + 0.1f, 0.1f - 0.08f * i) })
@@ -113,14 +121,15 @@ public partial class Player
 		O("StoreKitManager", 0, 0, typeof(storeMain));
 		var i = 0;
 		foreach (var name in new[] { "IbTavuk", "SbTavuk", "KsTavuk", "TpTavuk" })
-			O(name, -2.4f + 1.6f * i++, -2, O("kilit", 0, 0), O("tavuk_zzz", 0, 0), O("zzz", 0, 0.5f), O("tavuk", 0, 0));
+			O(name, -2.4f + 1.6f * i++, -2, O("kilit", 0, 0, typeof(Renderer)), O("tavuk_zzz", 0, 0, typeof(Renderer)), O("zzz", 0, 0.5f, typeof(Renderer)),
+				O("tavuk", 0, 0, typeof(Renderer)));
 		List("iksir", -0.35f, 4).name = "IksirList";
 		List("testere", -0.15f, 4).name = "TestereList";
 		List("saman", 0.1f, 1).name = "SamanList";
 		SalesMenu(typeof(storeButton));
-		O("BuyIksir", -2, 3, typeof(BoxCollider));
-		O("BuyTestere", 0, 3, typeof(BoxCollider));
-		O("BuySaman", 2, 3, typeof(BoxCollider));
+		O("BuyIksir", -2, 3, typeof(BoxCollider), typeof(Renderer));
+		O("BuyTestere", 0, 3, typeof(BoxCollider), typeof(Renderer));
+		O("BuySaman", 2, 3, typeof(BoxCollider), typeof(Renderer));
 		O("TestereAdet", -2, 1.5f, typeof(TextMesh));
 		O("IksirAdet", 0, 1.5f, typeof(TextMesh));
 		O("CivcivAdet", 2, 1.5f, typeof(TextMesh));
@@ -152,15 +161,17 @@ public partial class Player
 		Button("IksirGUI", 0.5f, 0.95f, typeof(guiGameButton), Text("IksirAdet", 0.06f, 0), O("IksirSupriz", 0, 0, typeof(Animation)));
 		O("YumurtaGUI", 0.7f, 0.95f, Text("YumurtaAdet", 0.05f, 0), O("Anim", 0, 0, typeof(Animation)));
 		Button("PauseButton", 0.9f, 0.95f, typeof(guiGameButton));
-		O("Credits", 20, 0.5f, typeof(credits), typeof(Animation), typeof(AudioSource));
-		O("Baloncuk", 1.5f, 4, typeof(baloncuk), With<BoxCollider>(c => c.isTrigger = true), Size(0.6f, 0.6f), O("balonlar", 0, 0), Sound("SoundMagic"),
-			O("Yumurta", 0, 0, typeof(yumurta), typeof(yumalt_anim), With<BoxCollider>(c => c.isTrigger = true), Size(0.3f, 0.4f), O("isiklar", 0, 0, typeof(ParticleEmitter))));
-		O("Agac_dal_1", -1.5f, 5, O("dal", 0, 0, typeof(BoxCollider), Size(1.5f, 0.2f)));
-		O("Karga", -2.5f, 6.5f, typeof(karga), typeof(AudioSource), typeof(BoxCollider), Size(0.5f, 0.4f));
-		O("Tilki", 3.1f, 0.2f, typeof(tilki), typeof(Animation), typeof(BoxCollider), Size(0.8f, 0.5f), Sound("SoundGulme"), Sound("SoundCalma"));
-		O("Papagan", 2, 7, typeof(BoxCollider), Size(0.5f, 0.5f));
-		O("Kelebek", -1, 3, typeof(kelebek));
-		O("Gunes", 2.5f, 8, typeof(gunes));
+		O("Credits", 20, 0.5f, typeof(credits), Menu, typeof(AudioSource));
+		foreach (var (x, y) in new[] { (1.5f, 4f), (-2f, 8f), (1f, 11f) })
+			O("Baloncuk", x, y, typeof(baloncuk), With<BoxCollider>(c => c.isTrigger = true), Size(0.6f, 0.6f), O("balonlar", 0, 0, typeof(Renderer)), Sound("SoundMagic"),
+				O("Yumurta", 0, 0, typeof(yumurta), typeof(yumalt_anim), With<BoxCollider>(c => c.isTrigger = true), typeof(Renderer), Size(0.3f, 0.4f),
+					O("isiklar", 0, 0, typeof(ParticleEmitter))));
+		O("Agac_dal_1", -1.5f, 5, O("dal", 0, 0, typeof(BoxCollider), typeof(Renderer), Size(1.5f, 0.2f)));
+		O("Karga", -2.5f, 6.5f, typeof(karga), typeof(AudioSource), typeof(BoxCollider), typeof(Renderer), Size(0.5f, 0.4f));
+		O("Tilki", 3.1f, 0.2f, typeof(tilki), typeof(Animation), typeof(BoxCollider), typeof(Renderer), Size(0.8f, 0.5f), Sound("SoundGulme"), Sound("SoundCalma"));
+		O("Papagan", 2, 7, typeof(BoxCollider), typeof(Renderer), Size(0.5f, 0.5f));
+		O("Kelebek", -1, 3, typeof(kelebek), typeof(Renderer));
+		O("Gunes", 2.5f, 8, typeof(gunes), typeof(Renderer));
 	}
 
 	// Resources.Load: the prefab asset, built once; it is no scene object until Instantiate copies it.
@@ -205,11 +216,11 @@ public partial class Player
 			case "GameMenuMusic": return O(name, 0, 0, With<AudioSource>(a => a.playOnAwake = true), typeof(dont_destroy));
 			case "Civciv": return O(name, 0, 0, typeof(Rigidbody), O("puan", 0, 0, typeof(puan), typeof(TextMesh)));
 			case "Duman": return O(name, 0, 0, typeof(ParticleEmitter));
-			case "Kartopu": return O(name, 0, 0, typeof(kartopu), typeof(BoxCollider), Size(0.4f, 0.4f), O("karlar", 0, 0, typeof(ParticleEmitter), typeof(ParticleAnimator)));
+			case "Kartopu": return O(name, 0, 0, typeof(kartopu), typeof(BoxCollider), typeof(Renderer), Size(0.4f, 0.4f), O("karlar", 0, 0, typeof(ParticleEmitter), typeof(ParticleAnimator)));
 			case "Maymun":
-				return O(name, 0, 0, O("maymun", 0, 0, typeof(maymun), typeof(AudioSource), typeof(Animation),
-					O("HCeviz", 0, -0.3f, typeof(meyve), typeof(BoxCollider), Size(0.3f, 0.3f), O("parcalar", 0, 0, typeof(ParticleEmitter))),
-					O("Muz", 0, -0.3f, typeof(meyve), typeof(BoxCollider), Size(0.3f, 0.3f), O("parcalar", 0, 0, typeof(ParticleEmitter)))));
+				return O(name, 0, 0, O("maymun", 0, 0, typeof(maymun), typeof(AudioSource), typeof(Animation), typeof(Renderer),
+					O("HCeviz", 0, -0.3f, typeof(meyve), typeof(BoxCollider), typeof(Renderer), Size(0.3f, 0.3f), O("parcalar", 0, 0, typeof(ParticleEmitter))),
+					O("Muz", 0, -0.3f, typeof(meyve), typeof(BoxCollider), typeof(Renderer), Size(0.3f, 0.3f), O("parcalar", 0, 0, typeof(ParticleEmitter)))));
 			case "TestereBtn": return O(name, 0, 0, typeof(dal_kes));
 			case "Karart": return O(name, 0, 0, O("btn_back", 2.5f, 4, typeof(dal_kes)));
 			case "Testere": return O(name, 0, 0, O("testere", 0, 0, typeof(testere), typeof(Animation)));

@@ -1,5 +1,6 @@
 // Stand-in for the in-app billing plugins (RRInappBilling on Android, StoreKit on iOS). Billing is a service these
-// machines lack: every purchase is answered unpaid, with purchaseFailed and a reason. Only a test's own call of
+// machines lack: every purchase is answered unpaid, with purchaseFailed and a reason, on the next frame, as a store
+// answers later (the player's frame loop asks for the answer). Only a test's own call of
 // RRInappBillingPluginKit.AnswerPaidForTest may make it pay; nothing in the player, a setting or a file can.
 using System;
 using UnityEngine;
@@ -7,6 +8,7 @@ using UnityEngine;
 public static class RRInappBillingPluginKit
 {
 	static bool answerPaid;
+	internal static string pending;
 
 	public static void AnswerPaidForTest(bool paid) => answerPaid = paid;
 
@@ -14,7 +16,14 @@ public static class RRInappBillingPluginKit
 
 	public static void BuyProduct(string productId)
 	{
-		RRInappBillingCallback.Answer(answerPaid, productId);
+		pending = productId;
+	}
+
+	internal static void Answer()
+	{
+		var productId = pending;
+		pending = null;
+		if (productId != null) RRInappBillingCallback.Answer(answerPaid, productId);
 	}
 }
 

@@ -21,10 +21,13 @@ public class Game
 
 	public string Run(params string[] commands)
 	{
-		var output = Printed(() => { foreach (var c in commands) player.Run(c); });
+		var output = Try(commands);
 		Assert.DoesNotContain("error:", output);
 		return output;
 	}
+
+	// Commands that may be refused: what they printed, errors included.
+	public string Try(params string[] commands) => Printed(() => { foreach (var c in commands) player.Run(c); });
 
 	static string Printed(Action action)
 	{

@@ -43,22 +43,25 @@ public class LevelTests
 		Assert.True(Shown("end_yem_icon"));
 	}
 
-	[Fact]
-	public void AnEggTakenToTheNestWinsWithChicksScoreAndFeed()
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void EggsTakenToTheNestWinAsManyChicksWithScoreAndFeed(int eggs)
 	{
 		var game = Level("Ilkbahar", 1);
-		game.Run("hold 20", "touch Tavuk Baloncuk");
-		Assert.Equal("1", Text("YumurtaAdet"));
-		var sent = game.Run(Win.Skip(2).ToArray());
+		game.Run("hold 20");
+		for (int i = 1; i <= eggs; i++) game.Run("touch Tavuk Baloncuk:" + i, $"touch Yumurta:{i} Tavuk");
+		Assert.Equal(eggs.ToString(), Text("YumurtaAdet"));
+		var sent = game.Run(Win.Skip(3).ToArray());
 		Assert.Contains("flurry: Win", sent);
 		Assert.Equal(0.5f, At("EndMenu").x);
-		Assert.Equal("x_1000", Text("end_civciv_puan"));
+		Assert.Equal($"x_{eggs}000", Text("end_civciv_puan"));
 		Assert.Equal("x_980", Text("end_bugday_puan"));
-		Assert.Equal("1980", Text("end_score"));
-		Assert.Equal("HighScore_:_1980", Text("end_highscore"));
-		Assert.True(Shown("end_new_highscore") && Shown("civciv_sari_1") && !Shown("civciv_sari_2") && !Shown("end_lose_grid"));
-		Assert.Equal(1980, PlayerPrefs.GetInt("Ilkbahar_1", 0));
-		Assert.Equal(1, PlayerPrefs.GetInt("Ilkbahar_1_civcivs", 0));
+		Assert.Equal($"{eggs}980", Text("end_score"));
+		Assert.Equal($"HighScore_:_{eggs}980", Text("end_highscore"));
+		Assert.True(Shown("end_new_highscore") && Shown("civciv_sari_" + eggs) && Shown("civciv_sari_3") == (eggs == 3) && !Shown("end_lose_grid"));
+		Assert.Equal(eggs * 1000 + 980, PlayerPrefs.GetInt("Ilkbahar_1", 0));
+		Assert.Equal(eggs, PlayerPrefs.GetInt("Ilkbahar_1_civcivs", 0));
 	}
 
 	[Theory]
@@ -234,11 +237,13 @@ public class LevelTests
 	public void TheFoxStealsAnEggAndFleeingWithNoneLeftLoses()
 	{
 		var game = Level("Ilkbahar", 1);
-		game.Run("hold 5", "touch Tavuk Baloncuk", "frames 1", "event Tilki Cal", "frames 1");
+		game.Run("hold 5", "touch Tavuk Baloncuk", "touch Tavuk Baloncuk:2", "touch Tavuk Baloncuk:3", "frames 1");
+		for (int i = 0; i < 3; i++) game.Run("event Tilki Cal", "frames 1");
 		Assert.Equal("0", Text("YumurtaAdet"));
 		Assert.False(Shown("Yumurta"));
 		game.Run("event Tilki Kac", "frames 150");
 		Assert.True(At("Tilki").x > 4);
+		Assert.Equal("YOU_LOSE!", Text("end_mesaj"));
 		Assert.True(Shown("end_tilkiyum_icon"));
 	}
 
@@ -258,8 +263,11 @@ public class LevelTests
 	public void AnEggFreezesInKisWhenTheThermometerRunsOut()
 	{
 		var game = Level("Kis", 1);
-		game.Run("hold 5", "touch Tavuk Baloncuk", "frames 150", "event TermometreGUI(Clone) Kontrol", "frames 130");
+		game.Run("hold 5", "touch Tavuk Baloncuk", "touch Tavuk Baloncuk:2", "touch Tavuk Baloncuk:3", "frames 150", "event TermometreGUI(Clone):1 Kontrol");
+		Assert.Equal("", Text("end_mesaj"));
+		game.Run("event TermometreGUI(Clone):2 Kontrol", "event TermometreGUI(Clone):3 Kontrol", "frames 130");
 		Assert.True(Shown("YumurtaBuz"));
+		Assert.Equal("YOU_LOSE!", Text("end_mesaj"));
 		Assert.True(Shown("end_yumbuz_icon") && Shown("end_saman_icon"));
 	}
 

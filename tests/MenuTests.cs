@@ -34,10 +34,15 @@ public class MenuTests
 		Assert.Equal(0.5f, At("Credits").x);
 		Assert.Equal("menu_open", Get<Animation>("Credits").clip.name);
 		game.Run("tap credits_ok");
-		Assert.Equal("menu_close", Get<Animation>("Credits").clip.name);
+		Assert.Equal(20, At("Credits").x);
 		Assert.False(Get<mainMenu>("TitleScript").guiLock);
 
-		game.Run("tap CoopButton", "frames 2");
+		game.Run("tap CreditsButton", "key escape");
+		Assert.False(game.Stopped);
+		Assert.Equal(20, At("Credits").x);
+		game.Run("tap PlayButton", "frames 2");
+		Assert.Equal("SelectCountry", Scene);
+		game.Run("tap BackButton", "frames 2", "tap CoopButton", "frames 2");
 		Assert.Equal("Store", Scene);
 	}
 
@@ -71,11 +76,13 @@ public class MenuTests
 		var shown = game.Run("tap PlayButton", "frames 2", "show");
 		Assert.Contains("price (320, 624) \"1,99$\"", shown);
 		shown = game.Run("tap Tropik/country_lock", "show");
+		Assert.Contains("sales_title (320, 624) \"Please_Wait...\"", shown);
+		shown = game.Run("frames 1", "show");
 		Assert.Contains("sales_title (320, 624) \"Transaction_was\\nunsuccessful!\"", shown);
 		Assert.True(Shown("sales_btn_ok"));
 
 		game.Run("tap sales_btn_ok", "frames 2");
-		Assert.Equal("menu_close", Get<Animation>("SalesMenu").clip.name);
+		Assert.Equal(20, At("SalesMenu").x);
 		Assert.False(Get<tropikMain>("StoreKitManager").guiLock);
 		Assert.Equal(0, PlayerPrefs.GetInt("Tropik", 0));
 		Assert.Equal("SelectCountry", Scene);
@@ -116,14 +123,12 @@ public class MenuTests
 
 		shown = game.Run("tap BuyIksir", "show");
 		Assert.Matches("iksir_fiyat_4 \\(\\d+, \\d+\\) \"99,99\\$\"", shown);
-		shown = game.Run("tap iksir_btn_2", "show");
-		Assert.Contains("flurry: Purchase_Start(potion5)", shown);
-		Assert.Contains("flurry: Purchase_Error(", shown);
-		Assert.Contains("\"Transaction_was\\nunsuccessful!\"", shown);
+		shown = game.Run("tap iksir_btn_2", "show", "frames 1", "show");
+		Assert.Matches("(?s)flurry: Purchase_Start\\(potion5\\).*\"Please_Wait...\".*flurry: Purchase_Error\\(.*\"Transaction_was\\\\nunsuccessful!\"", shown);
 		Assert.Equal(2, PlayerPrefs.GetInt("Iksir", 0));
 
 		game.Run("tap sales_btn_ok", "tap BuyTestere", "tap testere_btn_iptal");
-		Assert.Equal("menu_close", Get<Animation>("TestereList").clip.name);
+		Assert.Equal(20, At("TestereList").x);
 		Assert.False(Get<storeMain>("StoreKitManager").guiLock);
 		game.Run("tap BackButton", "frames 2");
 		Assert.Equal("MainMenu", Scene);

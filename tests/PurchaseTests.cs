@@ -10,7 +10,7 @@ public class PurchaseTests
 	{
 		var game = new Game(() => Prefs(("Kis", 1), ("TutorialPlay", 1)));
 		RRInappBillingPluginKit.AnswerPaidForTest(true);
-		game.Run("tap CoopButton", "frames 2", "tap BuySaman", "tap saman_btn");
+		game.Run("tap CoopButton", "frames 2", "tap BuySaman", "tap saman_btn", "frames 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Saman", 0));
 		Assert.False(Shown("BuySaman"));
 
@@ -27,7 +27,7 @@ public class PurchaseTests
 		for (int i = 1; i < 20; i++) PlayerPrefs.SetInt("Tropik_" + i + "_civcivs", 1);
 		RRInappBillingPluginKit.AnswerPaidForTest(true);
 		PlayerPrefs.SetString("ActiveCountry", "Tropik");
-		game.Run("tap PlayButton", "frames 2", "tap Tropik/country_lock");
+		game.Run("tap PlayButton", "frames 2", "tap Tropik/country_lock", "frames 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Tropik", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("TpTavuk", 0));
 		game.Run("tap sales_btn_ok", "tap Tropik", "frames 2", "tap 20", "frames 2");
@@ -41,5 +41,18 @@ public class PurchaseTests
 		Assert.Equal("menu_close", Get<Animation>("Credits").clip.name);
 		Assert.Equal(0.5f, At("EndMenu").x);
 		Assert.True(Shown("end_btn_replay") && !Shown("end_btn_next"));
+	}
+
+	[Fact]
+	public void NeitherTheOffScreenNextNorAnyOtherEventPassesALockOrAPurchase()
+	{
+		var game = new Game(() => Prefs(("TutorialPlay", 1)));
+		game.Open("Ilkbahar", 1);
+		Assert.Contains("error: end_btn_next is not on the screen", game.Try("tap end_btn_next", "frames 2"));
+		Assert.Equal("Ilkbahar_1", Scene);
+
+		game.Run("tap IksirGUI", "tap iksir_btn_ok", "frames 2");
+		Assert.Contains("error: StoreKitManager has no animation event islemTamam", game.Try("event StoreKitManager islemTamam potion160", "frames 1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Iksir", 0));
 	}
 }

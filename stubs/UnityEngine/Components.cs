@@ -1,6 +1,6 @@
 // Stand-in for Unity's built-in components: an orthographic camera, box colliders and ray casts, a rigidbody with
 // no gravity and no collisions of its own, GUI texts and textures, and animation, sound and particles that keep
-// their state but draw and play nothing.
+// their state but draw and play nothing (a clip moves its object only where a scene says how).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -136,7 +136,11 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	public class AnimationClip : Object { }
+	// A clip animates nothing unless the scene that holds it gives it what it does to its object when it plays.
+	public class AnimationClip : Object
+	{
+		internal Action<Transform> sample;
+	}
 
 	public class Animation : Behaviour
 	{
@@ -149,8 +153,8 @@ namespace UnityEngine
 			if (!clips.TryGetValue(name, out var c)) clips[name] = c = new AnimationClip { name = name };
 			return c;
 		}
-		public void Play() => isPlaying = true;
-		public bool Play(string animation) { clip = GetClip(animation); isPlaying = true; return true; }
+		public void Play() { isPlaying = true; clip?.sample?.Invoke(transform); }
+		public bool Play(string animation) { clip = GetClip(animation); Play(); return true; }
 		public void Stop() => isPlaying = false;
 	}
 
