@@ -187,17 +187,15 @@ public partial class Player
 				if (c.started && !c.destroyed && go.activeInHierarchy && Enabled(c)) Send(c, method);
 	}
 
-	static bool Call(GameObject go, string method, object arg)
+	static void Call(GameObject go, string method, object arg)
 	{
-		bool found = false;
-		foreach (var c in go.components.ToList()) found |= Send(c, method, arg);
-		return found;
+		foreach (var c in go.components.ToList()) Send(c, method, arg);
 	}
 
-	static bool Send(Component c, string method, params object[] args)
+	static void Send(Component c, string method, params object[] args)
 	{
-		try { return c.Send(method, args); }
-		catch (TargetInvocationException e) { Report(e.InnerException, c, method); return true; }
+		try { c.Send(method, args); }
+		catch (TargetInvocationException e) { Report(e.InnerException, c, method); }
 	}
 
 	// As Unity's console does, a script's exception is printed and the game goes on.

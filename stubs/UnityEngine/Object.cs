@@ -199,7 +199,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		// Calls a message method (Start, Update, OnTriggerEnter, an animation event...) by name, private ones too.
-		internal bool Send(string method, params object[] args)
+		internal void Send(string method, params object[] args)
 		{
 			var key = (GetType(), method);
 			if (!methods.TryGetValue(key, out var m))
@@ -209,9 +209,7 @@ namespace UnityEngine
 						.FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
 				methods[key] = m;
 			}
-			if (m == null) return false;
-			m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { args.Length > 0 ? args[0] : null });
-			return true;
+			m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { args.Length > 0 ? args[0] : null });
 		}
 	}
 
