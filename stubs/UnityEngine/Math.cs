@@ -1,6 +1,7 @@
 // Stand-in for Unity's value types and maths (Vector2/3, Quaternion, Color, Color32, Bounds, Ray, Mathf, Random,
 // AnimationCurve): what the game's scripts use of each.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -83,11 +84,12 @@ namespace UnityEngine
 		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
 	}
 
-	// Evaluates between keyframes with their tangents (a cubic Hermite curve), clamped at the ends.
+	// Evaluates between keyframes with their tangents (a cubic Hermite curve), clamped at the ends; the keys are sorted
+	// by time when the curve is made, as Unity sorts them.
 	public class AnimationCurve
 	{
 		readonly Keyframe[] keys;
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys.OrderBy(k => k.time).ToArray(); }
 
 		public float Evaluate(float time)
 		{
