@@ -72,7 +72,7 @@ public class puan : MonoBehaviour {
 		ks[1] = new Keyframe(1, scl);
 		ks[1].outTangent = 0;
 		anim = new AnimationCurve(ks);
-		ks2 = new Keyframe[3];
+		ks2 = new Keyframe[2];
 		ks2[0] = new Keyframe(0, transform.position.y);
 		ks2[0].outTangent = 0;
 		ks2[1] = new Keyframe(1, transform.position.y+al);
