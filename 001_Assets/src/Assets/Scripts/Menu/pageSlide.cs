@@ -26,7 +26,7 @@ public class pageSlide : MonoBehaviour
 	private float ppsOran;
 	private float pageScaleY;
 	
-	private int currentPage=-1;
+	private int currentPage=0;
 	
 	public void Start () {
 		Time.timeScale=1;
