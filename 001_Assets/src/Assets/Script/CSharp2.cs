@@ -286,7 +286,7 @@ public class tavuk : MonoBehaviour {
 	public virtual void OnCollisionEnter (Collision collision) {
 
 		GameObject g = null;
-		foreach(ContactPoint contact in collision.contacts)
+		if(collision.contacts.Length > 0)
 		{
 			if(collision.impactForceSum.magnitude > hassasiyet / 2)
 			{
