@@ -53,8 +53,8 @@ public class LevelTests
 		for (int i = 1; i <= eggs; i++) game.Run("touch Tavuk Baloncuk:" + i, $"touch Yumurta:{i} Tavuk");
 		Assert.Equal(eggs.ToString(), Text("YumurtaAdet"));
 		var sent = game.Run(Win.Skip(3).Take(2).Append("frames 16").ToArray());
-		var scores = Object.FindObjectsOfType(typeof(GameObject)).Where(o => o.name == "puan").Select(o => ((GameObject)o).transform);
-		Assert.Equal(eggs, scores.Count());
+		var scores = Object.FindObjectsOfType(typeof(GameObject)).Where(o => o.name == "puan").Select(o => ((GameObject)o).transform).ToArray();
+		Assert.Equal(eggs, scores.Length);
 		Assert.All(scores, score => Assert.True(score.position.y > score.parent.position.y));
 		sent += game.Run(Win.Last());
 		Assert.Contains("flurry: Win", sent);
