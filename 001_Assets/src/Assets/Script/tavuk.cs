@@ -63,14 +63,14 @@ public class tavuk : MonoBehaviour {
 				{
 					if (temas == "Saman")
 					{
-						var test2 = false;
+						var sepetteYumurta = false;
 						var nesneler = (GameObject[])FindObjectsOfType(typeof(GameObject));
 						
-						for(var test1=0; test1 < nesneler.Length; test1++)
-							if (nesneler[test1].name == "Yumurta" && nesneler[test1].GetComponent<yumurta>().durum == true)
-								test2 = true;
+						for(var i=0; i < nesneler.Length; i++)
+							if (nesneler[i].name == "Yumurta" && nesneler[i].GetComponent<yumurta>().durum == true)
+								sepetteYumurta = true;
 						
-						if(test2 == true)
+						if(sepetteYumurta == true)
 						{	if (Time.time > sepetTimer && sepetTimer > 0)
 								mainScript.GetComponent<endGameMenu>().StartCoroutine(mainScript.GetComponent<endGameMenu>().endGame(true, (int)mainScript.GetComponent<main>().yem, ""));
 						}
@@ -431,11 +431,11 @@ public class termometre : MonoBehaviour {
 
 	public virtual void Kontrol () {
  		yumurtaObj.name = "YumurtaBuz";
-		var test2 = false;
-		for(var test1=0; test1 < FindObjectsOfType(typeof(GameObject)).Length; test1++)
-		if (FindObjectsOfType(typeof(GameObject))[test1].name ==  "Yumurta")
-		test2 = true;
-		if (!(test2))
+		var yumurtaVar = false;
+		for(var i=0; i < FindObjectsOfType(typeof(GameObject)).Length; i++)
+		if (FindObjectsOfType(typeof(GameObject))[i].name ==  "Yumurta")
+		yumurtaVar = true;
+		if (!yumurtaVar)
 		tavukObj.GetComponent<tavuk>().Crash("YumurtaDonma");
 		mainScript.GetComponent<main>().YumurtaEkle(false);
 		yumurtaGui.transform.Find("Anim").animation.Play();

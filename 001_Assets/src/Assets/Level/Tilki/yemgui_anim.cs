@@ -14,9 +14,9 @@ public class yemgui_anim : MonoBehaviour {
 	
 	public virtual void Start () {
 		// Ekranın en boy oranı aynı kalsın diye boyu tekrar hesaplanıyor
-		float random = (float)Screen.width/(float)Screen.height;
+		float oran = (float)Screen.width/(float)Screen.height;
 		Vector3 olcu=transform.localScale;
-		olcu.y=transform.localScale.y*random;
+		olcu.y=transform.localScale.y*oran;
 		transform.localScale=olcu;
 		scale=transform.localScale.y/transform.localScale.x;
 	}

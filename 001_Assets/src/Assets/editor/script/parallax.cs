@@ -11,9 +11,9 @@ public class parallax : MonoBehaviour {
 	}
 	public virtual void ParallaxUpdate() {
 		float camHeight = (Camera.mainCamera.transform.position.y-Camera.mainCamera.orthographicSize-gameStart+0.5F);
-		float posX = (pos.y+(camHeight*Distance));
+		float posY = (pos.y+(camHeight*Distance));
 		Vector3 newPos = transform.position;
-		newPos.y = posX;
+		newPos.y = posY;
 		transform.position = newPos;
 	}
 	public virtual void Main() {

@@ -10,17 +10,15 @@ public class saman : MonoBehaviour {
 		foreach (ContactPoint contact in collision.contacts) {
 			if (contact.otherCollider.transform.name == "Tavuk") {
 				if (collision.impactForceSum.magnitude>((tavuk)contact.otherCollider.GetComponent(typeof(tavuk))).hassasiyet) {
-					int i = 0;
-					GameObject[] golds = ((GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject)));
-					for(int goIndex = 0; goIndex < golds.Length; ++goIndex) {
-						GameObject kyumurta = ((GameObject)golds[goIndex]);
+					GameObject[] nesneler = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+					for(int goIndex = 0; goIndex < nesneler.Length; ++goIndex) {
+						GameObject kyumurta = nesneler[goIndex];
 						if (kyumurta.name == "Yumurta" && kyumurta.transform.parent==null) {
-							GameObject tKirikYumurta = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Omlet")));
+							GameObject tKirikYumurta = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Omlet"));
 							tKirikYumurta.transform.position = kyumurta.transform.position;
-							UnityEngine.Object.Destroy(golds[i].gameObject);
+							UnityEngine.Object.Destroy(kyumurta);
 							((main)mainScript.GetComponent(typeof(main))).YumurtaEkle(false);
 						}
-						i = (i+1);
 					}
 					return;
 				}
