@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -7,7 +6,7 @@ public class camera : MonoBehaviour
 {
 	public virtual void Start()
 	{
-			float ratio = UnityBuiltins.parseFloat(Screen.height) / UnityBuiltins.parseFloat(Screen.width);
+			float ratio = (float)Screen.height / (float)Screen.width;
 			GetComponent<Camera>().orthographicSize = ratio * 3.18f;
 		float posY = ratio * 3.18f;
 		Vector3 vector = this.GetComponent<Camera>().transform.position;

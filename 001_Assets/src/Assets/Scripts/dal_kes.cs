@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -21,7 +20,7 @@ public class dal_kes : MonoBehaviour
 
             UnityEngine.PlayerPrefs.SetInt("Testere", checked(UnityEngine.PlayerPrefs.GetInt("Testere", 0) - 1));
             ((UnityEngine.GUIText)UnityEngine.GameObject.Find("TestereAdet").GetComponent(typeof(UnityEngine.GUIText))).text =
-                RuntimeServices.op_Addition(string.Empty, (object)UnityEngine.PlayerPrefs.GetInt("Testere", 0));
+                string.Empty + UnityEngine.PlayerPrefs.GetInt("Testere", 0);
             testereObj = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Testere"));
             UnityEngine.Vector3 vector = testereObj.transform.position;
             vector.x = dalObj.transform.position.x;

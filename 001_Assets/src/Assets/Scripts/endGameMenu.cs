@@ -3,8 +3,6 @@
 #pragma warning disable 219
 #pragma warning disable 414
 
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 using UnityEngine;
 using System;
 using System.Collections;
@@ -252,9 +250,9 @@ public class endGameMenu : MonoBehaviour
 					localPosition.x = num4;
 					Vector3 vector3 ;
 					btnReplay.transform.localPosition = vector3 = localPosition;
-					((GUIText)menuCivScore.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition("x_", score);
-					((GUIText)menuYemScore.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition("x_", yem);
-					((GUIText)menuScore.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition(string.Empty, checked(score + yem));
+					((GUIText)menuCivScore.GetComponent(typeof(GUIText))).text = "x_" + score;
+					((GUIText)menuYemScore.GetComponent(typeof(GUIText))).text = "x_" + yem;
+					((GUIText)menuScore.GetComponent(typeof(GUIText))).text = string.Empty + checked(score + yem);
 					((yemgui_anim)GameObject.Find("YemGUI").GetComponent(typeof(yemgui_anim))).AnimStop();
 					GameObject.Find("Alert").animation.Stop();
 					float num5 = 0f;
@@ -273,20 +271,20 @@ public class endGameMenu : MonoBehaviour
 					{
 						civciv2.gameObject.SetActive(false);
 					}
-					if (score > PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), 0))
+					if (score > PlayerPrefs.GetInt(country + "_" + level, 0))
 					{
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), score);
+						PlayerPrefs.SetInt(country + "_" + level, score);
 						nhs = true;
 					}
 					if (superTavuk)
 					{
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), "_civcivs"), 4);
+						PlayerPrefs.SetInt(country + "_" + level + "_civcivs", 4);
 					}
-					else if ((yumAdet > PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), "_civcivs"), 0)) || ((PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), "_civcivs"), 0) == 4)))
+					else if ((yumAdet > PlayerPrefs.GetInt(country + "_" + level + "_civcivs", 0)) || ((PlayerPrefs.GetInt(country + "_" + level + "_civcivs", 0) == 4)))
 					{
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), "_civcivs"), yumAdet);
+						PlayerPrefs.SetInt(country + "_" + level + "_civcivs", yumAdet);
 					}
-					((GUIText)menuHighScore.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition("HighScore_:_", PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), 0).ToString());
+					((GUIText)menuHighScore.GetComponent(typeof(GUIText))).text = "HighScore_:_" + PlayerPrefs.GetInt(country + "_" + level, 0).ToString();
 					if (nhs)
 					{
 						menuNewHS.gameObject.SetActive(true);
@@ -384,7 +382,7 @@ public class endGameMenu : MonoBehaviour
 				menuYemIcon.gameObject.SetActive(false);
 				menuYemScore.gameObject.SetActive(false);
 				((GUIText)menuMesaj.GetComponent(typeof(GUIText))).text = "YOU_LOSE!";
-				((GUIText)menuHighScore.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition("HighScore_:_", PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(country, "_"), level), 0).ToString());
+				((GUIText)menuHighScore.GetComponent(typeof(GUIText))).text = "HighScore_:_" + PlayerPrefs.GetInt(country + "_" + level, 0).ToString();
 				btnNext.gameObject.SetActive(false);
 				civciv1.gameObject.SetActive(false);
 				civciv2.gameObject.SetActive(false);
@@ -410,7 +408,7 @@ public class endGameMenu : MonoBehaviour
 				{
 					ItemSec("iksir");
 				}
-				((flurryMain)GameObject.Find("FlurryMain").GetComponent(typeof(flurryMain))).SendEvent(RuntimeServices.op_Addition("Lose_", why));
+				((flurryMain)GameObject.Find("FlurryMain").GetComponent(typeof(flurryMain))).SendEvent("Lose_" + why);
 			}
 		}
 	}
@@ -464,7 +462,7 @@ public class endGameMenu : MonoBehaviour
 		civcivGolge1 = GameObject.Find("civciv_gri_1");
 		civcivGolge2 = GameObject.Find("civciv_gri_2");
 		civcivGolge3 = GameObject.Find("civciv_gri_3");
-		((GUIText)menuLevel.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_:_", level), "/20");
+		((GUIText)menuLevel.GetComponent(typeof(GUIText))).text = "Level_:_" + level + "/20";
 		gameMenu.animation.Play("menu_open");
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -61,7 +60,7 @@ public class guiGameButton : MonoBehaviour
 								this.guiLock = true;
 								string[] levelParts = Application.loadedLevelName.Split('_');
 								string season = levelParts[0];
-								int levelNumber = UnityBuiltins.parseInt(levelParts[1]);
+								int levelNumber = int.Parse(levelParts[1]);
 								if (levelNumber < 20)
 								{
 									Application.LoadLevel(season + "_" + (levelNumber + 1));

@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -7,7 +6,7 @@ public class guiOtoScale : MonoBehaviour
 {
 	public virtual void Start()
 	{
-			float ratio = UnityBuiltins.parseFloat(Screen.width) / UnityBuiltins.parseFloat(Screen.height);
+			float ratio = (float)Screen.width / (float)Screen.height;
 			float scaleY = this.transform.localScale.y * ratio;
 			Vector3 vector = this.transform.localScale;
 			vector.y = scaleY;
