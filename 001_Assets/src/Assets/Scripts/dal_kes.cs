@@ -10,35 +10,34 @@ public class dal_kes : MonoBehaviour
 
     public virtual void Update()
     {
-        if (UnityEngine.Input.GetMouseButtonDown(0) && !(UnityEngine.Vector2.Distance(UnityEngine.Input.mousePosition, UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position)) >= 50))
+        if (Input.GetMouseButtonDown(0) && Vector2.Distance(Input.mousePosition, Camera.main.WorldToScreenPoint(transform.position)) < 50)
         {
-            if (((UnityEngine.Object)((UnityEngine.Component)this).transform).name == "btn_back")
+            if (transform.name == "btn_back")
             {
-                ((main)UnityEngine.GameObject.Find("MainScript").GetComponent(typeof(main))).DalKes();
+                ((main)GameObject.Find("MainScript").GetComponent(typeof(main))).DalKes();
                 return;
             }
 
-            UnityEngine.PlayerPrefs.SetInt("Testere", checked(UnityEngine.PlayerPrefs.GetInt("Testere", 0) - 1));
-            ((UnityEngine.GUIText)UnityEngine.GameObject.Find("TestereAdet").GetComponent(typeof(UnityEngine.GUIText))).text =
-                string.Empty + UnityEngine.PlayerPrefs.GetInt("Testere", 0);
-            testereObj = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Testere"));
-            UnityEngine.Vector3 vector = testereObj.transform.position;
-            vector.x = dalObj.transform.position.x;
-            UnityEngine.Vector3 vector2 = testereObj.transform.position = vector;
-            UnityEngine.Vector3 vector3 = testereObj.transform.position;
-            vector3.y = dalObj.transform.position.y + 0.3f;
-            UnityEngine.Vector3 vector4 = testereObj.transform.position = vector3;
-            ((testere)((UnityEngine.Component)testereObj.transform.Find("testere")).GetComponent(typeof(testere))).dalObj = dalObj;
-            UnityEngine.Time.timeScale = 1f;
-            ((main)UnityEngine.GameObject.Find("MainScript").GetComponent(typeof(main))).dalkesMod = false;
-            ((UnityEngine.Object)dalObj).name ="kesik";
-            int num = 0;
-            GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-            for (int num2 = ((Array)array).Length; num < num2; num = checked(num + 1))
+            PlayerPrefs.SetInt("Testere", PlayerPrefs.GetInt("Testere", 0) - 1);
+            ((GUIText)GameObject.Find("TestereAdet").GetComponent(typeof(GUIText))).text =
+                string.Empty + PlayerPrefs.GetInt("Testere", 0);
+            testereObj = (GameObject)Instantiate(Resources.Load("Testere"));
+            Vector3 pos = testereObj.transform.position;
+            pos.x = dalObj.transform.position.x;
+            testereObj.transform.position = pos;
+            pos = testereObj.transform.position;
+            pos.y = dalObj.transform.position.y + 0.3f;
+            testereObj.transform.position = pos;
+            ((testere)testereObj.transform.Find("testere").GetComponent(typeof(testere))).dalObj = dalObj;
+            Time.timeScale = 1f;
+            ((main)GameObject.Find("MainScript").GetComponent(typeof(main))).dalkesMod = false;
+            dalObj.name ="kesik";
+            GameObject[] objs = (GameObject[])FindObjectsOfType(typeof(GameObject));
+            for (int i = 0; i < objs.Length; i++)
             {
-                if (((UnityEngine.Object)array[num]).name == "TestereBtn" || ((UnityEngine.Object)array[num]).name == "Karart")
+                if (objs[i].name == "TestereBtn" || objs[i].name == "Karart")
                 {
-                    UnityEngine.Object.Destroy((UnityEngine.Object)array[num]);
+                    Destroy(objs[i]);
                 }
             }
         }

@@ -4,5 +4,5 @@ using UnityEngine;
 [Serializable]
 public class dont_destroy : MonoBehaviour
 {
-    public virtual void Start() => UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this);
+    public virtual void Start() => DontDestroyOnLoad(this);
 }
