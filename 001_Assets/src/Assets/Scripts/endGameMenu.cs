@@ -125,18 +125,14 @@ public class endGameMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		string[] array = null;
-		array = new string[1];
-		array = Application.loadedLevelName.Split(new char[] { "_"[0] });
-		country = array[0];
-		level = array[1];
+		string[] levelParts = Application.loadedLevelName.Split(new char[] { "_"[0] });
+		country = levelParts[0];
+		level = levelParts[1];
 		gameMenu = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("EndMenu"));
 		gameMenu.name = "EndMenu";
-		float num = 20f;
 		Vector3 position = gameMenu.transform.position;
-		position.x = num;
-		Vector3 vector ;
-		gameMenu.transform.position = vector = position;
+		position.x = 20f;
+		gameMenu.transform.position = position;
 		PlayerPrefs.SetString("ActiveCountry", country);
 		((flurryMain)GameObject.Find("FlurryMain").GetComponent(typeof(flurryMain))).SendEvent(Application.loadedLevelName);
 	}
@@ -154,34 +150,28 @@ public class endGameMenu : MonoBehaviour
 			{
 				bool yumDurum = false;
 				int yumAdet = 0;
-				int num = 0;
-				GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-				int length = array.Length;
-				while (num < length)
+				int i = 0;
+				GameObject[] objs = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+				int length = objs.Length;
+				while (i < length)
 				{
-					if (array[num].name == "Yumurta" && ((yumurta)array[num].GetComponent(typeof(yumurta))).durum)
+					if (objs[i].name == "Yumurta" && ((yumurta)objs[i].GetComponent(typeof(yumurta))).durum)
 					{
-						GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Civciv"));
-						gameObject.transform.position = array[num].transform.position;
-						int z = -1;
-						Vector3 vector = gameObject.transform.position;
-						vector.z = z;
-						Vector3 vector2 ;
-						gameObject.transform.position = vector2 = vector;
-						((puan)((Component)gameObject.transform.Find("puan")).GetComponent(typeof(puan))).puanYaz(((yumurta)array[num].GetComponent(typeof(yumurta))).puan);
-						float num2 = UnityEngine.Random.Range(0.5f, -0.5f);
-						float num3 = UnityEngine.Random.Range(0.1f, 0.5f);
-						Rigidbody component = gameObject.GetComponent<Rigidbody>();
-						float x = num2;
-						float y2 = num3;
-						float z2 = 0f;
-						component.AddForce(new Vector3(x, y2, z2));
-						addScore(((yumurta)array[num].GetComponent(typeof(yumurta))).puan);
-						UnityEngine.Object.Destroy(array[num].gameObject);
+						GameObject civciv = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Civciv"));
+						civciv.transform.position = objs[i].transform.position;
+						Vector3 vector = civciv.transform.position;
+						vector.z = -1;
+						civciv.transform.position = vector;
+						((puan)civciv.transform.Find("puan").GetComponent(typeof(puan))).puanYaz(((yumurta)objs[i].GetComponent(typeof(yumurta))).puan);
+						float x = UnityEngine.Random.Range(0.5f, -0.5f);
+						float y = UnityEngine.Random.Range(0.1f, 0.5f);
+						civciv.GetComponent<Rigidbody>().AddForce(new Vector3(x, y, 0f));
+						addScore(((yumurta)objs[i].GetComponent(typeof(yumurta))).puan);
+						UnityEngine.Object.Destroy(objs[i]);
 						yumDurum = true;
-						yumAdet = checked(yumAdet + 1);
+						yumAdet++;
 					}
-					num = checked(num + 1);
+					i++;
 				}
 				if (yumDurum)
 				{
@@ -197,7 +187,7 @@ public class endGameMenu : MonoBehaviour
 						{
 							if (PlayerPrefs.GetInt("Sonbahar", 0) == 0)
 							{
-								UnityEngine.Object.Instantiate(Resources.Load("SuprizSonbahar", typeof(GameObject)) as GameObject);
+								UnityEngine.Object.Instantiate(Resources.Load("SuprizSonbahar", typeof(GameObject)));
 								yield return new WaitForSeconds(3f);
 							}
 							PlayerPrefs.SetInt("SbTavuk", 1);
@@ -207,7 +197,7 @@ public class endGameMenu : MonoBehaviour
 						{
 							if (PlayerPrefs.GetInt("Kis", 0) == 0)
 							{
-								UnityEngine.Object.Instantiate(Resources.Load("SuprizKis", typeof(GameObject)) as GameObject);
+								UnityEngine.Object.Instantiate(Resources.Load("SuprizKis", typeof(GameObject)));
 								yield return new WaitForSeconds(3f);
 							}
 							PlayerPrefs.SetInt("KsTavuk", 1);
@@ -245,21 +235,17 @@ public class endGameMenu : MonoBehaviour
 					menuSamanTutorial.gameObject.SetActive(false);
 					menuLoseGrid.gameObject.SetActive(false);
 					btnBuy.gameObject.SetActive(false);
-					float num4 = 0f;
 					Vector3 localPosition = btnReplay.transform.localPosition;
-					localPosition.x = num4;
-					Vector3 vector3 ;
-					btnReplay.transform.localPosition = vector3 = localPosition;
+					localPosition.x = 0f;
+					btnReplay.transform.localPosition = localPosition;
 					((GUIText)menuCivScore.GetComponent(typeof(GUIText))).text = "x_" + score;
 					((GUIText)menuYemScore.GetComponent(typeof(GUIText))).text = "x_" + yem;
 					((GUIText)menuScore.GetComponent(typeof(GUIText))).text = string.Empty + checked(score + yem);
 					((yemgui_anim)GameObject.Find("YemGUI").GetComponent(typeof(yemgui_anim))).AnimStop();
 					GameObject.Find("Alert").animation.Stop();
-					float num5 = 0f;
-					Color guiTexture = ((Component)(GUITexture)GameObject.Find("Alert").GetComponent(typeof(GUITexture))).guiTexture.color;
-					guiTexture.a = num5;
-					Color color2 ;
-					((Component)(GUITexture)GameObject.Find("Alert").GetComponent(typeof(GUITexture))).guiTexture.color = color2 = guiTexture;
+					Color alertColor = ((GUITexture)GameObject.Find("Alert").GetComponent(typeof(GUITexture))).guiTexture.color;
+					alertColor.a = 0f;
+					((GUITexture)GameObject.Find("Alert").GetComponent(typeof(GUITexture))).guiTexture.color = alertColor;
 					score = checked(score + yem);
 					menuNewHS.gameObject.SetActive(false);
 					bool nhs = false;
@@ -391,11 +377,9 @@ public class endGameMenu : MonoBehaviour
 				civcivGolge2.gameObject.SetActive(false);
 				civcivGolge3.gameObject.SetActive(false);
 				menuNewHS.gameObject.SetActive(false);
-				float num6 = 0.3004292f;
-				Vector3 localPosition2 = btnReplay.transform.localPosition;
-				localPosition2.x = num6;
-				Vector3 vector4 ;
-				btnReplay.transform.localPosition = vector4 = localPosition2;
+				Vector3 localPosition = btnReplay.transform.localPosition;
+				localPosition.x = 0.3004292f;
+				btnReplay.transform.localPosition = localPosition;
 				if (why == "YumurtaDonma")
 				{
 					ItemSec("saman");
@@ -415,11 +399,9 @@ public class endGameMenu : MonoBehaviour
 
 	public virtual void showMenu()
 	{
-		float num = 0.5f;
 		Vector3 position = gameMenu.transform.position;
-		position.x = num;
-		Vector3 vector ;
-		gameMenu.transform.position = vector = position;
+		position.x = 0.5f;
+		gameMenu.transform.position = position;
 		menuLevel = GameObject.Find("end_level");
 		menuMesaj = GameObject.Find("end_mesaj");
 		menuScore = GameObject.Find("end_score");
