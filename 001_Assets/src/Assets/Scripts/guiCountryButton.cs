@@ -47,7 +47,7 @@ public class guiCountryButton : MonoBehaviour
 						case "BackButton":
 							if (!((tropikMain) this.tropikScript.GetComponent(typeof(tropikMain))).guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 		
 				
 								( (tropikMain) this.tropikScript.GetComponent(typeof(tropikMain))).guiLock = true;
@@ -59,7 +59,7 @@ public class guiCountryButton : MonoBehaviour
 						default:
 							if (!(this.transform.Find("country_lock")).gameObject.activeSelf && this.oneTouch && !((tropikMain) this.tropikScript.GetComponent(typeof(tropikMain))).guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 		
 								( (tropikMain) this.tropikScript.GetComponent(typeof(tropikMain))).guiLock = true;
 								PlayerPrefs.SetString("ActiveCountry", this.transform.name);

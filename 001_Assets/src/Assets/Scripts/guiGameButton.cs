@@ -35,7 +35,7 @@ public class guiGameButton : MonoBehaviour
 						case "pause_btn_menu":
 							if (!this.guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 								this.guiLock = true;
 								Application.LoadLevel("SelectLevel");
 						
@@ -46,7 +46,7 @@ public class guiGameButton : MonoBehaviour
 						case "pause_btn_replay":
 							if (!this.guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 								this.guiLock = true;
 								Application.LoadLevel(Application.loadedLevelName);
 						
@@ -56,7 +56,7 @@ public class guiGameButton : MonoBehaviour
 						case "end_btn_next":
 							if (!this.guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 								this.guiLock = true;
 								string[] levelParts = Application.loadedLevelName.Split('_');
 								string season = levelParts[0];
@@ -116,7 +116,7 @@ public class guiGameButton : MonoBehaviour
 									((pauseGameMenu) this.mainScript.GetComponent(typeof(pauseGameMenu))).gamePaused = true;
 									this.guiLock = true;
 									Time.timeScale = 0;
-									( (GameObject) Instantiate((GameObject) Resources.Load("IksirSatis"))).name = "IksirSatis";
+									Instantiate(Resources.Load("IksirSatis")).name = "IksirSatis";
 								}
 							}
 							break;
@@ -133,7 +133,7 @@ public class guiGameButton : MonoBehaviour
 									((pauseGameMenu) this.mainScript.GetComponent(typeof(pauseGameMenu))).gamePaused = true;
 									this.guiLock = true;
 									Time.timeScale = 0;
-									( (GameObject) Instantiate((GameObject) Resources.Load("TestereSatis"))).name = "TestereSatis";
+									Instantiate(Resources.Load("TestereSatis")).name = "TestereSatis";
 								}
 							}
 							break;
@@ -148,7 +148,7 @@ public class guiGameButton : MonoBehaviour
 							( (main) this.mainScript.GetComponent(typeof(main))).tutorial = true;
 							((pauseGameMenu) this.mainScript.GetComponent(typeof(pauseGameMenu))).gamePaused = true;
 							Time.timeScale = 0;
-							( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_1", typeof(GameObject)))).name = "Tutorial_1";
+							Instantiate(Resources.Load("Tutorial_1", typeof(GameObject))).name = "Tutorial_1";
 							break;
 					
 						case "pause_btn_mute":
@@ -158,7 +158,7 @@ public class guiGameButton : MonoBehaviour
 						case "iksir_btn_ok":
 							PlayerPrefs.SetString("LastScene", Application.loadedLevelName);
 							PlayerPrefs.SetString("Urun", "iksir");
-							Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+							Instantiate(Resources.Load("Loading", typeof(GameObject)));
 							this.guiLock = true;
 							Application.LoadLevel("Store");
 					
@@ -173,7 +173,7 @@ public class guiGameButton : MonoBehaviour
 						case "testere_btn_ok":
 							PlayerPrefs.SetString("LastScene", Application.loadedLevelName);
 							PlayerPrefs.SetString("Urun", "testere");
-							Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+							Instantiate(Resources.Load("Loading", typeof(GameObject)));
 							this.guiLock = true;
 							Application.LoadLevel("Store");
 					
@@ -190,7 +190,7 @@ public class guiGameButton : MonoBehaviour
 							{
 								PlayerPrefs.SetString("LastScene", Application.loadedLevelName);
 								PlayerPrefs.SetString("Urun", ((endGameMenu) this.mainScript.GetComponent(typeof(endGameMenu))).storeUrun);
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 								this.guiLock = true;
 								Application.LoadLevel("Store");
 						

@@ -23,7 +23,7 @@ public class guiLevelButton : MonoBehaviour
 		{
 			((mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock = true;
 			((pageSlide) this.mainScript.GetComponent(typeof(pageSlide))).start = false;
-			Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+			Instantiate(Resources.Load("Loading", typeof(GameObject)));
 			Application.LoadLevel("SelectCountry");
 		}
 		if (this.gui.enabled)
@@ -51,7 +51,7 @@ public class guiLevelButton : MonoBehaviour
 						case "BackButton":
 							if (!((mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 		
 				
 								( (mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock = true;
@@ -64,7 +64,7 @@ public class guiLevelButton : MonoBehaviour
 						default:
 							if (this.oneTouch && !(this.transform.Find("lock")).gameObject.activeSelf && !((mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock)
 							{
-								Instantiate((GameObject) Resources.Load("Loading", typeof(GameObject)));
+								Instantiate(Resources.Load("Loading", typeof(GameObject)));
 		
 								( (mainMenu) this.mainScript.GetComponent(typeof(mainMenu))).guiLock = true;
 								((pageSlide) this.mainScript.GetComponent(typeof(pageSlide))).start = false;

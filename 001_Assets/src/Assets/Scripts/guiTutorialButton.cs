@@ -32,11 +32,11 @@ public class guiTutorialButton : MonoBehaviour
 					switch (name)
 					{
 						case "ok_1":
-							( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_2", typeof(GameObject)))).name = "Tutorial_2";
+							Instantiate(Resources.Load("Tutorial_2", typeof(GameObject))).name = "Tutorial_2";
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_2":
-							( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_3", typeof(GameObject)))).name = "Tutorial_3";
+							Instantiate(Resources.Load("Tutorial_3", typeof(GameObject))).name = "Tutorial_3";
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_3":
@@ -46,7 +46,7 @@ public class guiTutorialButton : MonoBehaviour
 							}
 							else
 							{
-								( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_4", typeof(GameObject)))).name = "Tutorial_4";
+								Instantiate(Resources.Load("Tutorial_4", typeof(GameObject))).name = "Tutorial_4";
 							}
 							Destroy(this.transform.parent.gameObject);
 							break;
@@ -57,12 +57,12 @@ public class guiTutorialButton : MonoBehaviour
 							}
 							else
 							{
-								( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_5", typeof(GameObject)))).name = "Tutorial_5";
+								Instantiate(Resources.Load("Tutorial_5", typeof(GameObject))).name = "Tutorial_5";
 							}
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_5":
-							( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_6", typeof(GameObject)))).name = "Tutorial_6";
+							Instantiate(Resources.Load("Tutorial_6", typeof(GameObject))).name = "Tutorial_6";
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_6":
@@ -71,7 +71,7 @@ public class guiTutorialButton : MonoBehaviour
 								Time.timeScale = 1;
 								if (PlayerPrefs.GetInt("SuprizTestere", 0) == 0)
 								{
-									( (GameObject) Instantiate((GameObject) Resources.Load("SuprizTestere", typeof(GameObject)))).name = "SuprizTestere";
+									Instantiate(Resources.Load("SuprizTestere", typeof(GameObject))).name = "SuprizTestere";
 									PlayerPrefs.SetInt("SuprizTestere", 1);
 									PlayerPrefs.SetInt("Testere", PlayerPrefs.GetInt("Testere", 0) + 5);
 									( (GUIText) GameObject.Find("TestereAdet").GetComponent(typeof(GUIText))).text = string.Empty + PlayerPrefs.GetInt("Testere", 0);
@@ -84,7 +84,7 @@ public class guiTutorialButton : MonoBehaviour
 							}
 							else
 							{
-								( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_7", typeof(GameObject)))).name = "Tutorial_7";
+								Instantiate(Resources.Load("Tutorial_7", typeof(GameObject))).name = "Tutorial_7";
 							}
 							Destroy(this.transform.parent.gameObject);
 							break;
@@ -95,12 +95,12 @@ public class guiTutorialButton : MonoBehaviour
 							}
 							else
 							{
-								( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_8", typeof(GameObject)))).name = "Tutorial_8";
+								Instantiate(Resources.Load("Tutorial_8", typeof(GameObject))).name = "Tutorial_8";
 							}
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_8":
-							( (GameObject) Instantiate((GameObject) Resources.Load("Tutorial_9", typeof(GameObject)))).name = "Tutorial_9";
+							Instantiate(Resources.Load("Tutorial_9", typeof(GameObject))).name = "Tutorial_9";
 							Destroy(this.transform.parent.gameObject);
 							break;
 						case "ok_9":
@@ -109,7 +109,7 @@ public class guiTutorialButton : MonoBehaviour
 								Time.timeScale = 1;
 								if (PlayerPrefs.GetInt("SuprizIksir", 0) == 0)
 								{
-									( (GameObject) Instantiate((GameObject) Resources.Load("SuprizIksir", typeof(GameObject)))).name = "SuprizIksir";
+									Instantiate(Resources.Load("SuprizIksir", typeof(GameObject))).name = "SuprizIksir";
 									PlayerPrefs.SetInt("SuprizIksir", 1);
 									PlayerPrefs.SetInt("Iksir", PlayerPrefs.GetInt("Iksir", 0) + 3);
 									( (GUIText) GameObject.Find("IksirAdet").GetComponent(typeof(GUIText))).text = string.Empty + PlayerPrefs.GetInt("Iksir", 0);

@@ -59,7 +59,7 @@ public class menuButton : MonoBehaviour
 			{
 				if(!mainScript.GetComponent<mainMenu>().guiLock)
 				{
-					GameObject loading = (GameObject)Instantiate(Resources.Load("Loading", typeof(GameObject)));
+					Instantiate(Resources.Load("Loading", typeof(GameObject)));
 					mainScript.GetComponent<mainMenu>().guiLock=true;
 					Application.LoadLevel("SelectCountry");
 
@@ -71,7 +71,7 @@ public class menuButton : MonoBehaviour
 				if(!mainScript.GetComponent<mainMenu>().guiLock)
 				{
 					PlayerPrefs.SetString("LastScene",Application.loadedLevelName);
-					GameObject theLoading = (GameObject)Instantiate(Resources.Load("Loading", typeof(GameObject)));
+					Instantiate(Resources.Load("Loading", typeof(GameObject)));
 					mainScript.GetComponent<mainMenu>().guiLock=true;
 					Application.LoadLevel("Store");
 				
