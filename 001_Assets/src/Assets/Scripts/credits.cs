@@ -8,9 +8,8 @@ public class credits : MonoBehaviour
 	{
 		if (state)
 		{
-				float posX = 0.5f;
 				Vector3 vector = this.transform.position;
-				vector.x = posX;
+				vector.x = 0.5f;
 				this.transform.position = vector;
 				GetComponent<Animation>().Play("menu_open");
 				if (Application.loadedLevelName == "Tropik_20")

@@ -49,11 +49,9 @@ public class main : MonoBehaviour {
 			}
 		}
 		
-		string[] tmp = new string[1];
-		
-		tmp = Application.loadedLevelName.Split("_"[0]);
-		country = tmp[0];
-		level = tmp[1];
+		string[] levelParts = Application.loadedLevelName.Split("_"[0]);
+		country = levelParts[0];
+		level = levelParts[1];
 		
 		if(country == "Kis" && PlayerPrefs.GetInt("Saman", 0) > 0)
 			GameObject.Find("Saman").renderer.material = (GameObject.Find("Saman").GetComponent("saman") as saman).material;

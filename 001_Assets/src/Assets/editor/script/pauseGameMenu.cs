@@ -31,15 +31,13 @@ public class pauseGameMenu : MonoBehaviour {
 	}
 	public virtual void showMenu(Boolean state) {
 		if (state) {
-			float x = 0.5F;
 			Vector3 pos = pauseMenu.transform.position;
-			pos.x = x;
+			pos.x = 0.5F;
 			pauseMenu.transform.position = pos;
 		}
 		else {
-			int x = 20;
 			Vector3 pos = pauseMenu.transform.position;
-			pos.x = x;
+			pos.x = 20;
 			pauseMenu.transform.position = pos;
 		}
 	}

@@ -13,9 +13,8 @@ public class puan : MonoBehaviour {
 	AnimationCurve anim4;
 	Keyframe[] ks4;
 	public virtual void Start() {
-		float z = -0.01F;
 		Vector3 pos = transform.position;
-		pos.z = z;
+		pos.z = -0.01F;
 		transform.position = pos;
 	}
 	public virtual void Update() {
@@ -55,9 +54,8 @@ public class puan : MonoBehaviour {
 					UnityEngine.Object.Destroy(gameObject);
 				}
 			}
-			int z = -1;
 			Vector3 posZ = transform.position;
-			posZ.z = z;
+			posZ.z = -1;
 			transform.position = posZ;
 		}
 	}
